@@ -128,7 +128,7 @@ public class MyButton : MonoBehaviour {
         // pulse.
         is_scale = !is_scale;
 
-        AndroidJavaObject obj = new AndroidJavaClass(noti);
+        using AndroidJavaObject obj = new AndroidJavaClass(noti);
         if (obj != null )
         {
             is_ad_ready = obj.CallStatic<bool>(ready_method);
@@ -165,7 +165,7 @@ public class MyButton : MonoBehaviour {
         if (noti != null)
         {
 
-            AndroidJavaObject obj = new AndroidJavaObject(noti);
+            using AndroidJavaObject obj = new AndroidJavaObject(noti);
             if (obj != null)
                 obj.CallStatic(noti_methods);
         }

@@ -82,12 +82,13 @@ namespace UnityEngine {
     }
 
     // The Android bridge's stand-in: calls the static methods of the loaded class of that name.
-    public class AndroidJavaObject {
+    public class AndroidJavaObject : IDisposable {
         readonly Type type;
         public AndroidJavaObject(string className) =>
             type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).First(t => t != null);
         public void CallStatic(string method) => CallStatic<object>(method);
         public T CallStatic<T>(string method) => (T)type.GetMethod(method).Invoke(null, null);
+        public void Dispose() { } // no native reference to release here
     }
     public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
 }
