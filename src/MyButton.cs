@@ -86,16 +86,14 @@ public class MyButton : MonoBehaviour {
         string[] args_array = arguments.Split('|');
 
         string tex_name = args_array[0];
-        string call_method = args_array[1];
-        string ready_method = args_array[2];
-        // The fourth field goes to this.ready_method (the readiness query) and the third to
-        // noti_methods (the click call), whatever the local names say.
-        string is_random = args_array[3];
+        string class_name = args_array[1];
+        string click_method = args_array[2];
+        string ready_method = args_array[3];
 
         set_tex(tex_name);
-        noti = call_method;
-        noti_methods = ready_method;
-        this.ready_method = is_random;
+        noti = class_name;
+        noti_methods = click_method;
+        this.ready_method = ready_method;
 
         // Cancelling first keeps repeated cmd calls from stacking several one-second check loops.
         CancelInvoke("check");
