@@ -22,7 +22,7 @@ public class MyButton : MonoBehaviour {
     Rect rect;
     bool is_hide = true;
     string noti;
-    string noti_methods;
+    string click_method;
 
 
     float screen_width ;
@@ -92,7 +92,7 @@ public class MyButton : MonoBehaviour {
 
         set_tex(tex_name);
         noti = class_name;
-        noti_methods = click_method;
+        this.click_method = click_method;
         this.ready_method = ready_method;
 
         // Cancelling first keeps repeated cmd calls from stacking several one-second check loops.
@@ -165,7 +165,7 @@ public class MyButton : MonoBehaviour {
 
             using AndroidJavaObject obj = new AndroidJavaObject(noti);
             if (obj != null)
-                obj.CallStatic(noti_methods);
+                obj.CallStatic(click_method);
         }
     }
 
